@@ -149,14 +149,10 @@ namespace KNmCuesiBD
                 else
                     return result;
             }
-            catch (System.TimeoutException)
+            catch (System.TimeoutException ex)
             {
                 InicializaServer();
-                object result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-                if (result == null)
-                    return System.DBNull.Value;
-                else
-                    return result;
+                throw new System.Runtime.InteropServices.COMException(ex.GetType().FullName + Message);
             }
             catch (System.Exception ex)
             {
@@ -591,14 +587,10 @@ namespace KNmCuesiBD
                 pDataOUT = arrObject2;
                 return i;
             }
-            catch (System.TimeoutException)
+            catch (System.TimeoutException ex)
             {
                 InicializaServer();
-                object[] arrObject = (object[])pDataIN;
-                object[] arrObject2 = null;
-                int i = com.EjecutarSQL(arrObject, out arrObject2, out pStError);
-                pDataOUT = arrObject2;
-                return i;
+                throw new System.Runtime.InteropServices.COMException(ex.GetType().FullName + "  " + Message);
             }
             catch (System.Exception ex)
             {

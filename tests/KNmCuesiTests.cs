@@ -173,6 +173,15 @@ public class KNmCuesiTests : IDisposable
         object output;
         client.Generic(new object[0], out output);
         Assert.Equal("eva", ((object[])output)[0]);
+
+        // A write that timed out is not sent again, as the server may have applied it.
+        Restart();
+        object delta = new object[] { new object[] { 1 } };
+        Assert.Throws<COMException>(() => ((Midas.IAppServer)client).AS_ApplyUpdates("CIUDADES_C", delta, 0, out count, ref owner));
+        Restart();
+        string error;
+        Assert.Throws<COMException>(() => client.EjecutarSQL(new object[] { "INSERT INTO CIUDADES_C VALUES (2)" }, out output, out error));
+        Assert.Equal(new object[] { new object[] { 0L } }, Run(client, "SELECT COUNT(*) FROM CIUDADES_C"));
     }
 
     [Fact]
