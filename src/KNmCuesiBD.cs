@@ -350,6 +350,8 @@ namespace KNmCuesiBD
         {
             g_valueA = valueA;
             g_valueB = valueB;
+            if (com != null)
+                ((System.ServiceModel.IClientChannel)com).Abort();
             com = new KactusDiscovery.ServiceWrapper<KNmCuesiBD.ServiceReference.IAppServerWcf>(valueA, valueB).Channel;
         }
 
