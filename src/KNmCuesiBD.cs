@@ -178,7 +178,7 @@ namespace KNmCuesiBD
 
             try
             {
-                object result = (object)com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrObject, ref OwnerData);
+                object result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrObject, ref OwnerData);
                 Params = "";
                 return result;
             }
@@ -189,14 +189,14 @@ namespace KNmCuesiBD
             catch (System.ServiceModel.CommunicationException)
             {
                 InicializaServer();
-                object result = (object)com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrObject, ref OwnerData);
+                object result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrObject, ref OwnerData);
                 Params = "";
                 return result;
             }
             catch (System.TimeoutException)
             {
                 InicializaServer();
-                object result = (object)com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrObject, ref OwnerData);
+                object result = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref arrObject, ref OwnerData);
                 Params = "";
                 return result;
             }
@@ -516,8 +516,7 @@ namespace KNmCuesiBD
             try
             {
                 object[] arrObject = (object[])pDataIN;
-                int q = com.GenerarRMT(arrObject);
-                return q;
+                return com.GenerarRMT(arrObject);
             }
             catch (System.ServiceModel.FaultException ex)
             {
