@@ -120,9 +120,9 @@ namespace KNmCuesiBD
 
         string g_Txterror;
 
-        string g_valueA;
+        string g_address;
 
-        string g_valueB;
+        string g_path;
 
         string Message = "El tiempo de inactividad ha sido superado, por favor ingrese nuevamente";
 
@@ -341,15 +341,15 @@ namespace KNmCuesiBD
 
         private void InicializaServer()
         {
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_address, g_path);
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
         }
 
         public void Set_Appserver(string valueA, string valueB)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
+            g_address = valueA;
+            g_path = valueB;
             if (com != null)
                 ((System.ServiceModel.IClientChannel)com).Abort();
             com = new KactusDiscovery.ServiceWrapper<KNmCuesiBD.ServiceReference.IAppServerWcf>(valueA, valueB).Channel;

@@ -2,11 +2,11 @@ namespace KactusDiscovery
 {
     public class ServiceWrapper<T>
     {
-        public ServiceWrapper(string valueA, string valueB)
+        public ServiceWrapper(string address, string path)
         {
             System.ServiceModel.ChannelFactory<T> factory = new System.ServiceModel.ChannelFactory<T>(
                 new System.ServiceModel.NetTcpBinding(System.ServiceModel.SecurityMode.None),
-                new System.ServiceModel.EndpointAddress("net.tcp://" + valueA + "/" + valueB));
+                new System.ServiceModel.EndpointAddress("net.tcp://" + address + "/" + path));
             KnownTypesSerializerBehavior.Apply(factory.Endpoint);
             Channel = factory.CreateChannel();
         }
